@@ -95,6 +95,15 @@ namespace Galnenix.Tests
         }
 
         [Fact]
+        public void UnityLogOfALineLoggedWithNoCategoriesIsIgnored()
+        {
+            Logger.Log("hi");
+            Logger.AddEventsFromUnityLog(": hi", "at Game.Update()", LogType.Log);
+
+            Assert.Single(Logger.LogEvents);
+        }
+
+        [Fact]
         public void HistoryIsNewestFirstAndGetLastIsTheOldest()
         {
             Logger.LogInfo("first");

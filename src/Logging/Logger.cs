@@ -41,8 +41,9 @@ namespace Galnenix.Logging
         /// </summary>
         public static void AddEventsFromUnityLog(string condition, string stackTrace, LogType type)
         {
-            // Conditions starting with "[" are ignored entirely.
-            if (condition.StartsWith("["))
+            // Conditions starting with "[" or ": " are this logger's own lines and are ignored
+            // entirely.
+            if (condition.StartsWith("[") || condition.StartsWith(": "))
             {
                 return;
             }
