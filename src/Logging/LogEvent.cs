@@ -4,7 +4,6 @@
  */
 using System;
 using System.Text;
-using Galnenix.Logging;
 using UnityEngine;
 
 namespace Galnenix.Logging
